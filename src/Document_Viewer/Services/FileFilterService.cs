@@ -1,0 +1,13 @@
+/*
+ * Has no fields or methods beyond an empty parameterless constructor.
+ */
+using ApplicationConfig;
+
+namespace Document_Viewer.Services
+{
+    class FileFilterService
+    {
+        public FileFilterService() { }
+
+    }
+}
