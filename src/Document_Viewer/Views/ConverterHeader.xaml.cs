@@ -2,7 +2,7 @@
  * Handles the header menu and the Buy Now button: each click opens a window, launches a configured
  * link in the shell, or builds a licence request. Links, the tool name and the tool index come
  * from ApplicationConfig.GetObject.GetToolObject(), while the licence controller gets its id and
- * title from CToolDetails. Every handler catches all exceptions and discards them, so a failing
+ * title from CommanConstants. Every handler catches all exceptions and discards them, so a failing
  * action leaves no visible trace.
  */
 using ApplicationConfig;
@@ -81,7 +81,7 @@ namespace Document_Viewer.Views
                 model.ModuleIndex = ApplicationConfig.GetObject.GetToolObject().GetToolIndex();
                 model.ModelName = ApplicationConfig.GetObject.GetToolObject().GetToolName();
                 modellist.Add(model);
-                LicenseController controller = new LicenseController(Document_Viewer.ToolDetails.CToolDetails.ToolId, Document_Viewer.ToolDetails.CToolDetails.ToolTitle);
+                LicenseController controller = new LicenseController(DocumentOprations.Models.CommanConstants.ToolId, DocumentOprations.Models.CommanConstants.ToolName);
                 // Returns the path of the saved request file, which the message below reports to
                 // the user.
                 string ouput = controller.GenerateCustomLicenceRequest(modellist);

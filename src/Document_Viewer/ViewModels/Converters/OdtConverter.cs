@@ -7,8 +7,6 @@
  * and goes on to the next format. Images are written one file per page.
  */
 using ApplicationConfig;
-using Aspose.Words.Drawing;
-using Aspose.Words.Drawing.Charts;
 using Aspose.Words.Saving;
 using System;
 using System.Collections.Generic;
