@@ -1,0 +1,70 @@
+/*
+ * Stand-in for Aspose.Email: loads an EML message with MimeKit and an Outlook MSG message with
+ * MsgReader, and hands on only the subject, sender and bodies the converters read.
+ */
+using System.IO;
+using MimeKit;
+
+namespace Aspose.Email
+{
+    /// <summary>A sender address; ToString gives it as "Name &lt;address&gt;".</summary>
+    public class MailAddress
+    {
+        private readonly string text;
+
+        internal MailAddress(string text)
+        {
+            this.text = text;
+        }
+
+        public override string ToString() => text;
+    }
+
+    /// <summary>An EML message read by MimeKit.</summary>
+    public class MailMessage
+    {
+        public string Subject { get; private set; }
+        /// <summary>The From header, or null when the message has none.</summary>
+        public MailAddress From { get; private set; }
+        /// <summary>The plain-text body.</summary>
+        public string Body { get; private set; }
+        public string HtmlBody { get; private set; }
+
+        public static MailMessage Load(string path)
+        {
+            MimeMessage mime = MimeMessage.Load(path);
+            return new MailMessage
+            {
+                Subject = mime.Subject,
+                From = mime.From.Count == 0 ? null : new MailAddress(mime.From.ToString()),
+                Body = mime.TextBody,
+                HtmlBody = mime.HtmlBody
+            };
+        }
+    }
+}
+
+namespace Aspose.Email.Mapi
+{
+    /// <summary>An Outlook MSG message read by MsgReader.</summary>
+    public class MapiMessage
+    {
+        public string Subject { get; private set; }
+        public string SenderEmailAddress { get; private set; }
+        /// <summary>The plain-text body.</summary>
+        public string Body { get; private set; }
+
+        public static MapiMessage Load(string path)
+        {
+            using (var msg = new MsgReader.Outlook.Storage.Message(path, FileAccess.Read))
+            {
+                return new MapiMessage
+                {
+                    Subject = msg.Subject,
+                    SenderEmailAddress = msg.Sender?.Email,
+                    Body = msg.BodyText
+                };
+            }
+        }
+    }
+}
