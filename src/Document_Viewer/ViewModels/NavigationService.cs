@@ -7,6 +7,7 @@ namespace Document_Viewer.ViewModels
     {
         public void ShowConverter()
         {
+            new DocumentOprations.Views.MainWindow().Show();
         }
     }
 }
