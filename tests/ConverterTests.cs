@@ -10,6 +10,9 @@ using System.IO;
 using System.IO.Compression;
 using Xunit;
 
+// Mono's test host can crash when test classes load assemblies on several threads at once.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace DocumentOprations.Tests
 {
     public class ConverterTests : IDisposable
