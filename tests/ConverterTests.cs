@@ -56,12 +56,30 @@ namespace DocumentOprations.Tests
                 return process.StandardOutput.ReadToEnd();
         }
 
+        private static string ConsoleOutput(Action action)
+        {
+            TextWriter original = Console.Out;
+            var output = new StringWriter();
+            Console.SetOut(output);
+            try
+            {
+                action();
+            }
+            finally
+            {
+                Console.SetOut(original);
+            }
+            return output.ToString();
+        }
+
         [Fact]
-        public void TxtConvertsToEachFormatAndSkipsAnUnknownOne()
+        public void TxtConvertsToEachFormatAndReportsAnUnknownOne()
         {
             string input = Write("notes.txt", "Quarterly notes\nSecond line");
 
-            TxtConverter.Convert(input, new[] { "pdf", "DOCX", "WAV", "Html", "ODT", "RTF", "XPS" }, Path.Combine(folder, "Converted"));
+            string console = ConsoleOutput(() => TxtConverter.Convert(input, new[] { "pdf", "DOCX", "WAV", "Html", "ODT", "RTF", "XPS" }, Path.Combine(folder, "Converted")));
+
+            Assert.Contains("Failed to convert notes.txt to WAV", console);
 
             Assert.Contains("Quarterly notes", PdfText("notes.pdf"));
             Assert.Contains("Second line", ZipEntry("notes.docx", "word/document.xml"));
@@ -73,11 +91,13 @@ namespace DocumentOprations.Tests
         }
 
         [Fact]
-        public void RtfConvertsToTextMhtmlAndXps()
+        public void RtfConvertsToTextMhtmlAndXpsAndReportsAnUnknownFormat()
         {
             string input = Write("letter.rtf", @"{\rtf1\ansi{\fonttbl{\f0 Arial;}}\f0 Dear reader,\par Sincerely\par}");
 
-            RtfConverter.Convert(input, new[] { "TXT", "MHTML", "XPS" }, Path.Combine(folder, "Converted"));
+            string console = ConsoleOutput(() => RtfConverter.Convert(input, new[] { "TXT", "WAV", "MHTML", "XPS" }, Path.Combine(folder, "Converted")));
+
+            Assert.Contains("Failed to convert letter.rtf to WAV", console);
 
             Assert.Contains("Sincerely", File.ReadAllText(Output("letter.txt")));
             string mhtml = File.ReadAllText(Output("letter.mhtml"));

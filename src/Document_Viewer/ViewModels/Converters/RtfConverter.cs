@@ -2,8 +2,8 @@
  * Converts an RTF document into word-processing, web, text, e-book and XPS formats in outputFolder
  * using Aspose.Words. Convert checks the input, creates the folder and calls ConvertSingle per
  * format; ConvertSingle loads the RTF and saves it under the input's base name with the new
- * extension. ConvertSingle catches every exception and discards it, so a failed or unsupported
- * format produces no file and no message.
+ * extension. ConvertSingle passes every exception on to Convert, which writes it to the console,
+ * so a failed or unsupported format produces no file but is reported.
  */
 using ApplicationConfig;
 using System;
@@ -82,13 +82,14 @@ namespace Document_Viewer.ViewModels.Converters
                             doc.Save(Path.Combine(outputFolder, outputFile + ".xps"), Aspose.Words.SaveFormat.Xps);
                             break;
                         default:
-                            // Caught by the empty catch below, so an unknown format returns
-                            // silently.
+                            // Passed on by the catch below, so Convert reports the unknown
+                            // format.
                             throw new NotSupportedException($"RTF to {format} conversion is not supported.");
                     }
                 }
                 catch
                 {
+                    throw;
                 }
 
 

@@ -3,7 +3,7 @@
  * outputFolder. Convert checks the input, creates the folder and calls ConvertSingle per format;
  * ConvertSingle reads the whole file, writes its text into a new Aspose.Words document through a
  * DocumentBuilder and saves it. Errors inside ConvertSingle, including unsupported formats, are
- * caught and discarded without any message.
+ * passed on to Convert, which writes them to the console and goes on with the next format.
  */
 using ApplicationConfig;
 using Aspose.Words;
@@ -17,7 +17,7 @@ namespace Document_Viewer.ViewModels.Converters
     {
         public static void Convert(string txtPath, IEnumerable<string> targetFormats, string outputFolder)
         {
-            // A missing input is the only error the caller sees.
+            // A missing input is the only error the caller sees as an exception.
             if (!File.Exists(txtPath))
                 throw new FileNotFoundException("TXT file not found: " + txtPath);
 
@@ -110,13 +110,13 @@ namespace Document_Viewer.ViewModels.Converters
                         break;
 
                     default:
-                        // Caught by the empty catch below, so nothing is written or shown for an
-                        // unsupported format.
+                        // Passed on by the catch below, so Convert reports the unsupported format.
                         throw new NotSupportedException($"TXT to {format} conversion is not supported.");
                 }
             }
             catch
             {
+                throw;
             }
 
 
