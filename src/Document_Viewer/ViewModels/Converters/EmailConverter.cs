@@ -62,9 +62,9 @@ namespace Document_Viewer.ViewModels.Converters
                 else if (extension == ".msg")
                 {
                         var msg = MapiMessage.Load(emailPath);
-                        // The same Body is passed for both the text and the HTML parameter, so
-                        // HTML output for MSG input holds the plain body.
-                        HandleMail(msg.Subject, msg.SenderEmailAddress, msg.Body, msg.Body,
+                        // BodyHtml is empty when the message has no formatted body; HandleMail then
+                        // falls back to the plain body.
+                        HandleMail(msg.Subject, msg.SenderEmailAddress, msg.Body, msg.BodyHtml,
                             format, outputFolder, fileName);
                     
                 }
@@ -108,7 +108,9 @@ namespace Document_Viewer.ViewModels.Converters
                         break;
 
                     case "EML":
-                        File.WriteAllText(Path.Combine(outputFolder, fileName + ".eml"), body);
+                        // A new message carries the subject, sender and both bodies into the file.
+                        new MailMessage { Subject = subject, From = from, Body = body, HtmlBody = htmlBody }
+                            .Save(Path.Combine(outputFolder, fileName + ".eml"), SaveOptions.DefaultEml);
                         break;
 
                     default:
