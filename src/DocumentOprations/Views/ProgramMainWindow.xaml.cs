@@ -8,6 +8,7 @@ using Document_Viewer.ViewModels.Converters;
 using Document_Viewer.Views;
 using DocumentOprations.Models;
 using Microsoft.Win32;
+using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -84,7 +85,7 @@ namespace DocumentOprations.Views
                 await Task.Run(() => Convert(inputFile, formats, outputFolder));
                 message = "Converted files are saved to:\n" + outputFolder;
             }
-            catch (FileNotFoundException ex)
+            catch (Exception ex)
             {
                 message = ex.Message;
             }

@@ -2,8 +2,7 @@
  * Converts a PNG image into other raster formats through System.Drawing, or into a one-page PDF
  * through Aspose.PDF. Convert checks the input and calls ConvertSingle per format, which chooses
  * between SaveImage and ExportPdf. Every method catches its own errors: the inner ones show the
- * full exception in a message box, while Convert discards a missing-file error, so that case
- * produces neither output nor a message.
+ * full exception in a message box, while Convert passes a missing-file error on to its caller.
  */
 using Aspose.Pdf.Text;
 using System;
@@ -20,8 +19,7 @@ namespace Document_Viewer.ViewModels.Converters
         public static void Convert(string pngPath, IEnumerable<string> targetFormats, string outputFolder)
         {
             try {
-            // This throw is caught by the outer catch in this same method and never reaches the
-            // caller.
+            // The outer catch in this same method passes this throw on to the caller.
             if (!File.Exists(pngPath))
                 throw new FileNotFoundException("PNG file not found: " + pngPath);
 
@@ -43,7 +41,7 @@ namespace Document_Viewer.ViewModels.Converters
             }
             catch
             {
-
+                throw;
             }
         }
 
