@@ -116,7 +116,6 @@ namespace Document_Viewer.ViewModels.Converters
 
 
 
-                var worksheet = workbook.Worksheets[0];
                 JsonSaveOptions jsonSaveOptions = new JsonSaveOptions();
                 workbook.Save(Path.Combine(outputFolder, fileName + ".json"), jsonSaveOptions);
             }

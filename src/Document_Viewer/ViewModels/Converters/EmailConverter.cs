@@ -136,8 +136,7 @@ namespace Document_Viewer.ViewModels.Converters
                 string content = $"Subject: {subject}\n\nFrom: {from}\n\n{body}";
                 page.Paragraphs.Add(new Aspose.Pdf.Text.TextFragment(content));
 
-                string outputfile = System.IO.Path.Combine(outputFolder, fileName + ".pdf");
-                pdfDoc.Save(outputfile);
+                pdfDoc.Save(Path.Combine(outputFolder, fileName + ".pdf"));
                
             }
             catch (Exception ex)
