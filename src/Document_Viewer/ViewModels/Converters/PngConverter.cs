@@ -35,7 +35,7 @@ namespace Document_Viewer.ViewModels.Converters
                 }
                 catch (Exception ex)
                 {
-                    Console.WriteLine($"Failed to convert {System.IO.Path.GetFileName(pngPath)} to {format}: {ex.Message}");
+                    Console.WriteLine($"Failed to convert {Path.GetFileName(pngPath)} to {format}: {ex.Message}");
                 }
             }
             }

@@ -45,7 +45,7 @@ namespace Document_Viewer.ViewModels.Converters
                 string fileName = Path.GetFileNameWithoutExtension(txtPath);
 
                 // Write TXT content into Word Document
-                string content = System.IO.File.ReadAllText(txtPath);
+                string content = File.ReadAllText(txtPath);
 
                 // The document starts empty, so the output holds only the file's text, with no
                 // formatting beyond the document defaults.
